@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Net.NetworkInformation;
+using System.Threading.Tasks;
+
+/// <summary>
+/// Measures the round trip time to the address in localIP and shows it with a colour for each
+/// latency range.
+/// </summary>
+public class PingAsync : MonoBehaviour
+{
+    public Text pingTxt;
+    public Text localIP;
+
+    [Header("| For DEBUG |")]
+    public string Target_IP;
+    public string ms;
+
+    /// <summary>
+    /// The entry point. It starts the ping loop, which keeps going by calling itself after each
+    /// one-second wait.
+    /// </summary>
+    public async void starter()
+    {
+        await PingerAsync();
+    }
+
+    private async Task PingerAsync()
+    {
+        try
+        {
+            var ping = new Ping();
+
+                // Ping.Send is synchronous, so the caller waits for the reply or the timeout.
+                PingReply reply = ping.Send(localIP.text); // Local Server IP
+
+                if (reply.Status.ToString() == "Success")
+                {
+                    ms = reply.RoundtripTime.ToString();
+
+                    // Below 10 ms is green, between 10 and 25 ms is yellow, and above 25 ms is
+                    // red. Exactly 10 or 25 ms matches no branch and keeps the previous text.
+                    if (reply.RoundtripTime < 10)
+                    {
+                        pingTxt.text = "WS_Engine Latency: <color=green>" + reply.RoundtripTime.ToString() + "</color>ms";
+                    }
+                    else if (reply.RoundtripTime > 10 & reply.RoundtripTime < 25)
+                    {
+                        pingTxt.text = "WS_Engine Latency: <color=yellow>" + reply.RoundtripTime.ToString() + "</color>ms";
+                    }
+                    else if (reply.RoundtripTime > 25)
+                    {
+                        pingTxt.text = "WS_Engine Latency: <color=red>" + reply.RoundtripTime.ToString() + "</color>ms";
+                    }
+                }
+                else
+                {
+                    GetComponent<PingAsync>().enabled = false;
+                    Debug.Log("Ping ended... Target is not responding");
+                }
+        }
+        catch
+        {
+            GetComponent<PingAsync>().enabled = false;
+            Debug.Log("Pinger Stopped with errors");
+        }
+
+        // The one-second wait and the next round happen whether the ping succeeded or not.
+        await Task.Delay(TimeSpan.FromSeconds(1));
+
+        await PingerAsync();
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class blinkV2 : MonoBehaviour
+{
+    public float MAX = 1f;
+    public float current = 10f;
+    public float Timer;
+
+    [Header("Textures list")]
+    public Sprite[] textures;
+
+    public Image LED;
+
+    [Header("Lights")]
+    public Light LED_Light;
+    
+
+    void Update()
+    {
+        // With the defaults (MAX 1, current 10) nothing toggles until current drops to 0.7 or
+        // below.
+        if (current <= MAX * 0.7)
+            StartCoroutine(WaitAndPrint());
+        else if (current >= MAX * 0.7)
+            StopCoroutine(WaitAndPrint());
+    }
+
+    /// <summary>
+    /// Swaps LED between the two sprites, so textures must hold at least two entries.
+    /// </summary>
+    private IEnumerator WaitAndPrint()
+    {if (LED.sprite == textures[1])
+        {
+            LED.sprite = textures[0];
+            yield return new WaitForSeconds(Timer);
+        }
+        else
+        {
+            LED.sprite = textures[1];
+            yield return new WaitForSeconds(Timer);
+        }
+    }
+}
