@@ -10,7 +10,7 @@ public class DafXF_Dashboard : MonoBehaviour
     public GameObject blinkerL,blinkerR,waterwarn, oilwarn, motorbrake_on, retarderOn, ParkOn, AirOn, EngineCoolant, BatteryLow, LowBeam,HighBeamOn;
     public Slider BrakeValue;
     public float ABS_Speed;
-    public blink ABS_ON, T_ABS_ON;
+    public blinkV2 ABS_ON, T_ABS_ON;
     public bool TrailerABS_Active;
     public float Watertemp;
 

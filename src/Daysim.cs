@@ -36,25 +36,25 @@ public class Daysim : MonoBehaviour {
 
 
        
-        // 21600000 ms is 06:00, 54000000 is 15:00, 75600000 is 21:00; values exactly on a boundary
-        // or at 0 match no branch and keep the previous intensity.
-        if (milliseconds < 21600000 & milliseconds > 0)
+        // 21600000 ms is 06:00, 54000000 is 15:00, 75600000 is 21:00; each boundary belongs to the
+        // range that it opens.
+        if (milliseconds < 21600000 & milliseconds >= 0)
         {
             Daylight.intensity = 0.0f;
         }
-        else if (milliseconds > 21600000 & milliseconds < 54000000)
+        else if (milliseconds >= 21600000 & milliseconds < 54000000)
         {
             SUM = DT3;
             // Morning brightness doubles the day fraction, so 12:00 gives 0.5 * 2 = 1.0.
             Daylight.intensity = Convert.ToSingle(SUM) * 2;
         }
-        else if (milliseconds > 54000000 & milliseconds < 75600000)
+        else if (milliseconds >= 54000000 & milliseconds < 75600000)
         {
             // Afternoon mirrors the morning: 18:00 gives (1 - 0.75) * 2 = 0.5.
             SUM = MAX - DT3;
             Daylight.intensity = Convert.ToSingle(SUM) * 2;
         }
-        else if (milliseconds > 75600000)
+        else if (milliseconds >= 75600000)
         {
             SUM = MAX - DT3;
             Daylight.intensity = Convert.ToSingle(SUM);

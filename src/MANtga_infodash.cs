@@ -41,9 +41,8 @@ public class MANtga_infodash : MonoBehaviour
         // RoundtripKind keeps the offset or kind written in the ISO string instead of converting
         // it to local time.
         System.DateTime dateTimeParsed = System.DateTime.Parse(DateISO, null, System.Globalization.DateTimeStyles.RoundtripKind);
-        // The day of the month picks the weekday label, so game time must begin on day 1 = MON.
-        // Day 8 onward matches no case and leaves the old text.
-        DaySwitch = dateTimeParsed.Day;
+        // The game's clock starts on 0001-01-01, a Monday: the weekday picks the label, 1 = MON to 7 = SUN.
+        DaySwitch = ((int)dateTimeParsed.DayOfWeek + 6) % 7 + 1;
         switch (DaySwitch)
         {
           case 1:

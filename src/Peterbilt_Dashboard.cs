@@ -42,9 +42,9 @@ public class Peterbilt_Dashboard : MonoBehaviour
 
     public float ABS_Speed;
 
-    public blink ABS_ON;
+    public blinkV2 ABS_ON;
 
-    public blink T_ABS_ON;
+    public blinkV2 T_ABS_ON;
     public bool TrailerABS_Active;
 
     public float Watertemp;

@@ -39,13 +39,12 @@ public class PingAsync : MonoBehaviour
                 {
                     ms = reply.RoundtripTime.ToString();
 
-                    // Below 10 ms is green, between 10 and 25 ms is yellow, and above 25 ms is
-                    // red. Exactly 10 or 25 ms matches no branch and keeps the previous text.
+                    // Below 10 ms is green, 10 to 25 ms is yellow, and above 25 ms is red.
                     if (reply.RoundtripTime < 10)
                     {
                         pingTxt.text = "WS_Engine Latency: <color=green>" + reply.RoundtripTime.ToString() + "</color>ms";
                     }
-                    else if (reply.RoundtripTime > 10 & reply.RoundtripTime < 25)
+                    else if (reply.RoundtripTime >= 10 & reply.RoundtripTime <= 25)
                     {
                         pingTxt.text = "WS_Engine Latency: <color=yellow>" + reply.RoundtripTime.ToString() + "</color>ms";
                     }

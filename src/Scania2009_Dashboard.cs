@@ -48,7 +48,7 @@ public class Scania2009_Dashboard : MonoBehaviour
 
         
 
-            if (ParserV6.Truck_retarderBrake == "1" || ParserV6.Truck_retarderBrake == "2" || ParserV6.Truck_retarderBrake == "3" || ParserV6.Truck_retarderBrake == "4"|| ParserV6.Truck_retarderBrake == "5" & ParserV6.Truck_electricOn == "true") { Retarder.SetActive(true); } else { Retarder.SetActive(false); };
+            if ((ParserV6.Truck_retarderBrake == "1" || ParserV6.Truck_retarderBrake == "2" || ParserV6.Truck_retarderBrake == "3" || ParserV6.Truck_retarderBrake == "4"|| ParserV6.Truck_retarderBrake == "5") & ParserV6.Truck_electricOn == "true") { Retarder.SetActive(true); } else { Retarder.SetActive(false); };
 
             if (ParserV6.Truck_motorBrakeOn == "true" & ParserV6.Truck_electricOn == "true") { EngineBreak.SetActive(true); } else { EngineBreak.SetActive(false); };
 

@@ -22,8 +22,8 @@ public class Scania4s_Dashboard : MonoBehaviour
     public GameObject HighBeamOn;
     public Slider BrakeValue;
     public float ABS_Speed;
-    public blink ABS_ON;
-    public blink T_ABS_ON;
+    public blinkV2 ABS_ON;
+    public blinkV2 T_ABS_ON;
     public bool TrailerABS_Active;
 
     public float Watertemp;

@@ -29,6 +29,14 @@ public class blinkV2 : MonoBehaviour
     }
 
     /// <summary>
+    /// Starts one swap of the LED sprite; the dashboards call it while their lamp blinks.
+    /// </summary>
+    public void StartBlink()
+    {
+        StartCoroutine(WaitAndPrint());
+    }
+
+    /// <summary>
     /// Swaps LED between the two sprites, so textures must hold at least two entries.
     /// </summary>
     private IEnumerator WaitAndPrint()
