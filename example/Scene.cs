@@ -122,7 +122,8 @@ public sealed class Scene
     static string Show(object value) => value switch
     {
         GameObject o => (o.activeSelf ? "  on" : "  off") + Angle(o.transform),
-        Transform t => Angle(t),
+        Transform t => Angle(t) + string.Concat(Enumerable.Range(0, t.childCount)
+            .Select(i => t.GetChild(i).GetComponent<AudioSource>()).Where(a => a != null && a.isPlaying).Select(a => "  playing " + a.clip.name)),
         Slider s => "  value " + s.value.ToString("0.###"),
         Text t => "  \"" + t.text?.Replace(Environment.NewLine, " ") + "\"",
         TMP_Text t => "  \"" + t.text + "\"",
