@@ -15,7 +15,7 @@ namespace UnityEngine
     public static class Engine
     {
         /// <summary>The engine's default fixed step, 0.02 s.</summary>
-        public const double FixedStep = 0.02;
+        const double FixedStep = 0.02;
 
         sealed class Routine
         {
