@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -16,27 +17,27 @@ public class DafXF_Controler : MonoBehaviour
         try
         {
             //RPM
-             RPMValue = float.Parse(ParserV6.Truck_engineRpm);
+             RPMValue = float.Parse(ParserV6.Truck_engineRpm, CultureInfo.InvariantCulture);
             Rpm_gauge.transform.eulerAngles = new Vector3(0, 0, -RPMValue);
             // RPM range is fixed at 0 to 2500; higher values pin the needle at the max angle.
             DafXF_RPM.showRPM(RPMValue, 0, 2500);
 
             //Speedometer
 
-            SpeedValue = float.Parse(ParserV6.Truck_speed);
+            SpeedValue = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
             Speed_gauge.transform.eulerAngles = new Vector3(0, 0, -SpeedValue);
             DafXF_Speed.showSpeed(SpeedValue, 0, 160);
 
             //Fuel
 
-            FuelValue = float.Parse(ParserV6.Truck_fuel);
+            FuelValue = float.Parse(ParserV6.Truck_fuel, CultureInfo.InvariantCulture);
             Fuel_gauge.transform.eulerAngles = new Vector3(0, 0, -FuelValue);
             // Fuel maps against the truck's reported tank capacity instead of a fixed limit.
-            DafXF_Fuel.showFuel(FuelValue, 0, float.Parse(ParserV6.Truck_fuelCapacity));
+            DafXF_Fuel.showFuel(FuelValue, 0, float.Parse(ParserV6.Truck_fuelCapacity, CultureInfo.InvariantCulture));
 
             //Temperature
 
-            TempValue = float.Parse(ParserV6.Truck_waterTemperature);
+            TempValue = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture);
             temp_gauge.transform.eulerAngles = new Vector3(0, 0, -TempValue);
             DafXF_Coolant.showCoolant(TempValue, 0, 120);
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,8 +21,8 @@ public class DafXF_Dashboard : MonoBehaviour
         {   //Get changing data
             // These parses run first, so a bad speed or temperature string skips every indicator
             // below for that frame.
-            ABS_Speed = float.Parse(ParserV6.Truck_speed);
-            Watertemp = float.Parse(ParserV6.Truck_waterTemperature); //Coolant Warn
+            ABS_Speed = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
+            Watertemp = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture); //Coolant Warn
 
             //Blinker
             if (ParserV6.Truck_blinkerRightOn == "true")

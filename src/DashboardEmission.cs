@@ -42,7 +42,7 @@ public class DashboardEmission : MonoBehaviour
                
                 Needles.DisableKeyword("_EMISSION");
                 Needles_s.DisableKeyword("_EMISSION");
-                Needles_s2.EnableKeyword("_EMISSION");
+                Needles_s2.DisableKeyword("_EMISSION");
             }
         }
         catch

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -61,10 +62,10 @@ public class MANtga_Dashboard : MonoBehaviour
             {
 
                 //------------------------------ Checking Engine -------------------------------------
-                ABS_Speed = float.Parse(ParserV6.Truck_speed);
-                Watertemp = float.Parse(ParserV6.Truck_waterTemperature);
-                Oiltemp = float.Parse(ParserV6.Truck_oilTemperature);
-                Breaktemp = float.Parse(ParserV6.Truck_brakeTemperature);
+                ABS_Speed = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
+                Watertemp = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture);
+                Oiltemp = float.Parse(ParserV6.Truck_oilTemperature, CultureInfo.InvariantCulture);
+                Breaktemp = float.Parse(ParserV6.Truck_brakeTemperature, CultureInfo.InvariantCulture);
                 //-------------------------------- Battery ------------------------------
                 if (ParserV6.Truck_batteryVoltageWarningOn == "true" & ParserV6.Truck_engineOn == "true")
                 {

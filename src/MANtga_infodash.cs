@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using TMPro;
 
@@ -88,7 +89,7 @@ public class MANtga_infodash : MonoBehaviour
       try{
       // Divided by 1000 to show tonnes. For example, 18500 becomes 18.5 and is shown as "19 T". On
       // failure the previous weight is kept.
-      float_CargoWeight = float.Parse(ParserV6.Trailer_Mass) / 1000;
+      float_CargoWeight = float.Parse(ParserV6.Trailer_Mass, CultureInfo.InvariantCulture) / 1000;
       }
       catch(System.Exception E)
       {
@@ -96,11 +97,11 @@ public class MANtga_infodash : MonoBehaviour
       }
       // These parses share the outer try, so one failure skips every text update after it for that
       // frame.
-      float_DigitalOdometer = float.Parse(ParserV6.Truck_Odometer);
-      float_FuelAVG = float.Parse(ParserV6.Truck_fuelAverageConsumption);
-      float_cc = float.Parse(ParserV6.Truck_cruiseControlSpeed);
+      float_DigitalOdometer = float.Parse(ParserV6.Truck_Odometer, CultureInfo.InvariantCulture);
+      float_FuelAVG = float.Parse(ParserV6.Truck_fuelAverageConsumption, CultureInfo.InvariantCulture);
+      float_cc = float.Parse(ParserV6.Truck_cruiseControlSpeed, CultureInfo.InvariantCulture);
       // Divided by 1000 to show kilometres. For example, 152300 is shown as "152 Km".
-      float_DistanceRemain = float.Parse(ParserV6.Nav_estimatedDistance) / 1000;
+      float_DistanceRemain = float.Parse(ParserV6.Nav_estimatedDistance, CultureInfo.InvariantCulture) / 1000;
       
       //Gear ----------
       GearsType.text = "MT";

@@ -95,9 +95,10 @@ public class ParserV5 : MonoBehaviour
         ServerLink = "http://" + Server_IP_link.text + ":" + Server_PORT_link.text + "/api/ets2/telemetry";
    
 
-        // The handle is kept so the polling loop can be stopped later with StopCoroutine.
+        // The handle is kept so the polling loop can be stopped with StopCoroutine, as a second
+        // call does before it starts the new loop.
+        if (Connection_Delay != null) StopCoroutine(Connection_Delay);
         Connection_Delay = WaitAndConnect(0.1f);
-        // Calling this again starts a second loop alongside the first, doubling the requests.
         StartCoroutine(Connection_Delay);
     }
 
@@ -138,6 +139,7 @@ public class ParserV5 : MonoBehaviour
         {
             jsonData = www.downloadHandler.text;
         }
+        www.Dispose();
 
         //------------------ ASK DATA --------------
         var N = JSON.Parse(jsonData);

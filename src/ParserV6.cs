@@ -160,8 +160,8 @@ public class ParserV6 : MonoBehaviour
     // StartConnection runs again.
     ServerLink = "http://" + Server_IP_link.text + ":" + Server_PORT_link.text + "/api/ets2/telemetry";
 
-    // Each call starts one more polling loop; the handle is kept in Connection_Delay but the
-    // earlier loop is not stopped here.
+    // The earlier polling loop, kept in Connection_Delay, is stopped before the new one starts.
+    if (Connection_Delay != null) StopCoroutine(Connection_Delay);
     Connection_Delay = WaitAndConnect(0.1f);
 
     StartCoroutine(Connection_Delay);
@@ -203,6 +203,7 @@ public class ParserV6 : MonoBehaviour
     {
       jsonData = www.downloadHandler.text;
     }
+    www.Dispose();
 
     // Takes one copy of the version flag so both trailer branches use the same value for this
     // reply.

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -56,10 +57,10 @@ public class Peterbilt_Dashboard : MonoBehaviour
         try
         {
 
-            // float.Parse uses the current culture, so the decimal separator in the feed must
-            // match it.
-            ABS_Speed = float.Parse(ParserV6.Truck_speed);
-            Watertemp = float.Parse(ParserV6.Truck_waterTemperature);
+            // The feed writes numbers with a dot, so they are parsed in the invariant culture,
+            // whatever the player's locale.
+            ABS_Speed = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
+            Watertemp = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture);
 
            
             if (ParserV6.Truck_blinkerRightOn == "true") { blinkerR.SetActive(true); } else { blinkerR.SetActive(false); };

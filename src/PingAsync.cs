@@ -18,8 +18,8 @@ public class PingAsync : MonoBehaviour
     public string ms;
 
     /// <summary>
-    /// The entry point. It starts the ping loop, which keeps going by calling itself after each
-    /// one-second wait.
+    /// The entry point. It starts the ping loop, which starts its next round after each one-second
+    /// wait until a failure disables the component.
     /// </summary>
     public async void starter()
     {
@@ -30,10 +30,10 @@ public class PingAsync : MonoBehaviour
     {
         try
         {
-            var ping = new Ping();
+            using var ping = new Ping();
 
-                // Ping.Send is synchronous, so the caller waits for the reply or the timeout.
-                PingReply reply = ping.Send(localIP.text); // Local Server IP
+                // SendPingAsync waits for the reply or the timeout without holding up the frame.
+                PingReply reply = await ping.SendPingAsync(localIP.text); // Local Server IP
 
                 if (reply.Status.ToString() == "Success")
                 {
@@ -65,9 +65,10 @@ public class PingAsync : MonoBehaviour
             Debug.Log("Pinger Stopped with errors");
         }
 
-        // The one-second wait and the next round happen whether the ping succeeded or not.
+        // After the one-second wait the next round starts, unless a failure disabled the component;
+        // it is not awaited, so finished rounds do not pile up.
         await Task.Delay(TimeSpan.FromSeconds(1));
 
-        await PingerAsync();
+        if (enabled) _ = PingerAsync();
     }
 }

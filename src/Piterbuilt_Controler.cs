@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -48,49 +49,49 @@ public class Piterbuilt_Controler : MonoBehaviour
 
 
 
-            RPMValue = float.Parse(ParserV6.Truck_engineRpm);
+            RPMValue = float.Parse(ParserV6.Truck_engineRpm, CultureInfo.InvariantCulture);
             // Not clamped: 1200 rpm turns this object -1200°, which Unity wraps.
             Rpm_gauge.transform.eulerAngles = new Vector3(0, 0, -RPMValue);
             Piterbilt_RPM.showRPM(RPMValue, 0f, 3000f);
 
 
-            SpeedValue = float.Parse(ParserV6.Truck_speed);
+            SpeedValue = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
             Speed_gauge.transform.eulerAngles = new Vector3(0, 0, -SpeedValue);
             Piterbilt_Speed.showSpeed(SpeedValue, 0f, 135f);
 
 
-            FuelValue = float.Parse(ParserV6.Truck_fuel);
+            FuelValue = float.Parse(ParserV6.Truck_fuel, CultureInfo.InvariantCulture);
             Fuel_gauge.transform.eulerAngles = new Vector3(0, 0, -FuelValue);
             // The range comes from the reported capacity; a capacity of 0 makes InverseLerp return
             // 0, so the needle rests on empty.
-            Piterbilt_Fuel.showFuel(FuelValue, 0f, float.Parse(ParserV6.Truck_fuelCapacity));
+            Piterbilt_Fuel.showFuel(FuelValue, 0f, float.Parse(ParserV6.Truck_fuelCapacity, CultureInfo.InvariantCulture));
 
 
-            ExhaustValue = float.Parse(ParserV6.Truck_adblue);
+            ExhaustValue = float.Parse(ParserV6.Truck_adblue, CultureInfo.InvariantCulture);
             Exhaust_gauge.transform.eulerAngles = new Vector3(0, 0, -ExhaustValue);
-            Piterbilt_Exhaust.showExhaust(ExhaustValue, 0f, float.Parse(ParserV6.Truck_adblueCapacity));
+            Piterbilt_Exhaust.showExhaust(ExhaustValue, 0f, float.Parse(ParserV6.Truck_adblueCapacity, CultureInfo.InvariantCulture));
 
             // Коллант
 
-            CoolantValue = float.Parse(ParserV6.Truck_waterTemperature);
+            CoolantValue = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture);
             Coolant_gauge.transform.eulerAngles = new Vector3(0, 0, -CoolantValue);
             Piterbilt_Coolant.showCoolant(CoolantValue, 0f, 300f);
 
 
             // Давление масла двигателя
-            OilValue = float.Parse(ParserV6.Truck_oilPressure);
+            OilValue = float.Parse(ParserV6.Truck_oilPressure, CultureInfo.InvariantCulture);
             Oil_gauge.transform.eulerAngles = new Vector3(0, 0, -OilValue);
             Piterbilt_OilPress.showOil(OilValue, 0f, 100f);
 
             //Давление Воздуха 1
 
-            Air1Value = float.Parse(ParserV6.Truck_airPressure);
+            Air1Value = float.Parse(ParserV6.Truck_airPressure, CultureInfo.InvariantCulture);
             Air1_gauge.transform.eulerAngles = new Vector3(0, 0, -Air1Value);
             Piterbilt_Air1.showAir1(Air1Value, 0f, 150f);
 
 
             //Давление Воздуха 2
-            Air2Value = float.Parse(ParserV6.Truck_airPressure);
+            Air2Value = float.Parse(ParserV6.Truck_airPressure, CultureInfo.InvariantCulture);
             Air2_gauge.transform.eulerAngles = new Vector3(0, 0, -Air2Value);
             Piterbilt_Air2.showAir2(Air2Value, 0f, 150f);
         }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -38,10 +39,10 @@ public class Scania2009_Dashboard : MonoBehaviour
 
             // Parsed before any lamp, so a bad value in any of these four fields freezes all
             // lamps, even fields that are never read afterwards.
-            ABS_Speed = float.Parse(ParserV6.Truck_speed);
-            Watertemp = float.Parse(ParserV6.Truck_waterTemperature);
-            Oiltemp = float.Parse(ParserV6.Truck_oilTemperature);
-            Breaktemp = float.Parse(ParserV6.Truck_brakeTemperature);
+            ABS_Speed = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
+            Watertemp = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture);
+            Oiltemp = float.Parse(ParserV6.Truck_oilTemperature, CultureInfo.InvariantCulture);
+            Breaktemp = float.Parse(ParserV6.Truck_brakeTemperature, CultureInfo.InvariantCulture);
 
             // Most lamps need electricOn to be "true"; the blinkers below do not.
             if (ParserV6.Truck_parkBrakeOn == "true" & ParserV6.Truck_electricOn == "true") { ParkingBreak.SetActive(true); } else { ParkingBreak.SetActive(false); };

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,17 +25,17 @@ public  class Scania2009_infodash : MonoBehaviour
         // One bad field, including the cruise speed, skips every fill for the frame.
         try
         {
-            float_FuelAVG = float.Parse(ParserV6.Truck_fuelAverageConsumption);
-            float_Fuel = float.Parse(ParserV6.Truck_fuel);
-            float_AirPress = float.Parse(ParserV6.Truck_airPressure);
-            float_cc = float.Parse(ParserV6.Truck_cruiseControlSpeed);
+            float_FuelAVG = float.Parse(ParserV6.Truck_fuelAverageConsumption, CultureInfo.InvariantCulture);
+            float_Fuel = float.Parse(ParserV6.Truck_fuel, CultureInfo.InvariantCulture);
+            float_AirPress = float.Parse(ParserV6.Truck_airPressure, CultureInfo.InvariantCulture);
+            float_cc = float.Parse(ParserV6.Truck_cruiseControlSpeed, CultureInfo.InvariantCulture);
 
 
 
-            // fillAmount clamps to 0..1, so raw readings are used as fractions and anything above
-            // 1 shows full.
-            AirPress.fillAmount = float_AirPress;
-            Fuel.fillAmount = float_Fuel;
+            // Fuel is a share of the tank and air pressure of a fixed 120, as on the 2016 display;
+            // fillAmount clamps to 0..1.
+            AirPress.fillAmount = float_AirPress / 120;
+            Fuel.fillAmount = float_Fuel / float.Parse(ParserV6.Truck_fuelCapacity, CultureInfo.InvariantCulture);
             AvgFuel.fillAmount = float_FuelAVG;
 
         }

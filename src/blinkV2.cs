@@ -16,6 +16,7 @@ public class blinkV2 : MonoBehaviour
 
     [Header("Lights")]
     public Light LED_Light;
+    bool swapping;
     
 
     void Update()
@@ -29,18 +30,29 @@ public class blinkV2 : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts one swap of the LED sprite; the dashboards call it while their lamp blinks.
+    /// Starts one swap of the LED sprite unless one is held; the dashboards call it while their lamp
+    /// blinks.
     /// </summary>
     public void StartBlink()
     {
         StartCoroutine(WaitAndPrint());
     }
 
+    // Deactivating the object ends its coroutines, so a swap cut short must not hold up the next.
+    void OnDisable()
+    {
+        swapping = false;
+    }
+
     /// <summary>
-    /// Swaps LED between the two sprites, so textures must hold at least two entries.
+    /// Swaps LED between the two sprites, so textures must hold at least two entries, and holds it
+    /// for Timer seconds; a call while a swap is held does nothing.
     /// </summary>
     private IEnumerator WaitAndPrint()
-    {if (LED.sprite == textures[1])
+    {
+        if (swapping) yield break;
+        swapping = true;
+        if (LED.sprite == textures[1])
         {
             LED.sprite = textures[0];
             yield return new WaitForSeconds(Timer);
@@ -50,5 +62,6 @@ public class blinkV2 : MonoBehaviour
             LED.sprite = textures[1];
             yield return new WaitForSeconds(Timer);
         }
+        swapping = false;
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -25,14 +26,14 @@ public class scania2016_Controler : MonoBehaviour
     {
         try
         {
-            RPMValue = float.Parse(ParserV6.Truck_engineRpm);
+            RPMValue = float.Parse(ParserV6.Truck_engineRpm, CultureInfo.InvariantCulture);
             Rpm_gauge.transform.eulerAngles = new Vector3(0, 0, -RPMValue);
             // Engine speed from 0 to 3000 rpm sweeps the needle across its full arc, and readings
             // outside that range stop at the end marks.
             scania2016_RPM.showRPM(RPMValue, 0, 3000); 
 
 
-            SpeedValue = float.Parse(ParserV6.Truck_speed);
+            SpeedValue = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
             Speed_gauge.transform.eulerAngles = new Vector3(0, 0, -SpeedValue);
             scania2016_Speed.showSpeed(SpeedValue, 0, 135);
         }

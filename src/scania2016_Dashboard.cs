@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -38,8 +39,8 @@ public class scania2016_Dashboard : MonoBehaviour
     {
         try
         {
-            ABS_Speed = float.Parse(ParserV6.Truck_speed);
-            Watertemp = float.Parse(ParserV6.Truck_waterTemperature);
+            ABS_Speed = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
+            Watertemp = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture);
             
             if (ParserV6.Truck_blinkerRightOn == "true")
             {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -57,8 +58,8 @@ public class scania2016_infodash : MonoBehaviour
     private string RestISO;
 
     /// <summary>
-    /// float.Parse follows the current culture, so the numeric strings must use that culture's
-    /// decimal separator or the catch runs.
+    /// The numeric strings are parsed in the invariant culture, as the feed writes them with a dot;
+    /// a string that is no number makes the catch run.
     /// </summary>
     private void Update()
     {
@@ -78,33 +79,33 @@ public class scania2016_infodash : MonoBehaviour
 
             // Each bar shows a fraction of a full bar. For example, 300 of 600 litres fills half
             // the bar. Image.fillAmount clamps the value to the 0 to 1 range.
-            FuelFill = float.Parse(ParserV6.Truck_fuel) / float.Parse(ParserV6.Truck_fuelCapacity);
+            FuelFill = float.Parse(ParserV6.Truck_fuel, CultureInfo.InvariantCulture) / float.Parse(ParserV6.Truck_fuelCapacity, CultureInfo.InvariantCulture);
             // Coolant is scaled against the game's warning temperature, so the bar is full when
             // that warning value is reached.
-            WaterFill = float.Parse(ParserV6.Truck_waterTemperature) / float.Parse(ParserV6.Truck_waterTemperatureWarningValue);
+            WaterFill = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture) / float.Parse(ParserV6.Truck_waterTemperatureWarningValue, CultureInfo.InvariantCulture);
             // Air pressure is measured against a fixed 120. For example, 96 gives 0.8 of the bar.
-            AirFill = float.Parse(ParserV6.Truck_airPressure) / 120;
+            AirFill = float.Parse(ParserV6.Truck_airPressure, CultureInfo.InvariantCulture) / 120;
             // Oil pressure is measured against a fixed 78. For example, 39 gives half the bar.
-            OilFill = float.Parse(ParserV6.Truck_oilPressure) / 78;
-            float_BrakeTemp = float.Parse(ParserV6.Truck_brakeTemperature);
-            float_CoolantTemp = float.Parse(ParserV6.Truck_waterTemperature);
-            float_OilTemp = float.Parse(ParserV6.Truck_oilTemperature);
-            float_Adblue = float.Parse(ParserV6.Truck_adblue);
-            float_DigitalSpeedo = float.Parse(ParserV6.Truck_speed);
-            float_DigitalOdometer = float.Parse(ParserV6.Truck_Odometer);
-            float_txt_AirPressure = float.Parse(ParserV6.Truck_airPressure);
-            float_txt_OilPressure = float.Parse(ParserV6.Truck_oilPressure);
-            float_Voltage = float.Parse(ParserV6.Truck_batteryVoltage);
-            float_TrailerDamage = float.Parse(ParserV6.Trailer_Wear);
-            float_FuelAVG = float.Parse(ParserV6.Truck_fuelAverageConsumption);
-            float_cc = float.Parse(ParserV6.Truck_cruiseControlSpeed);
+            OilFill = float.Parse(ParserV6.Truck_oilPressure, CultureInfo.InvariantCulture) / 78;
+            float_BrakeTemp = float.Parse(ParserV6.Truck_brakeTemperature, CultureInfo.InvariantCulture);
+            float_CoolantTemp = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture);
+            float_OilTemp = float.Parse(ParserV6.Truck_oilTemperature, CultureInfo.InvariantCulture);
+            float_Adblue = float.Parse(ParserV6.Truck_adblue, CultureInfo.InvariantCulture);
+            float_DigitalSpeedo = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
+            float_DigitalOdometer = float.Parse(ParserV6.Truck_Odometer, CultureInfo.InvariantCulture);
+            float_txt_AirPressure = float.Parse(ParserV6.Truck_airPressure, CultureInfo.InvariantCulture);
+            float_txt_OilPressure = float.Parse(ParserV6.Truck_oilPressure, CultureInfo.InvariantCulture);
+            float_Voltage = float.Parse(ParserV6.Truck_batteryVoltage, CultureInfo.InvariantCulture);
+            float_TrailerDamage = float.Parse(ParserV6.Trailer_Wear, CultureInfo.InvariantCulture);
+            float_FuelAVG = float.Parse(ParserV6.Truck_fuelAverageConsumption, CultureInfo.InvariantCulture);
+            float_cc = float.Parse(ParserV6.Truck_cruiseControlSpeed, CultureInfo.InvariantCulture);
 
             // The gearbox label is always shown as "MT", whatever the shifter type reported.
             GearsType.text = "MT";
             Gear.text = ParserV6.Truck_displayedGear;
             // Truck damage is the plain average of five wear values. For example, wear of 10, 0,
             // 5, 0 and 5 gives 4.
-            float_TruckDamage = (float.Parse(ParserV6.Truck_wearCabin) + float.Parse(ParserV6.Truck_wearChassis) + float.Parse(ParserV6.Truck_wearEngine) + float.Parse(ParserV6.Truck_wearTransmission) + float.Parse(ParserV6.Truck_wearWheels)) / 5;
+            float_TruckDamage = (float.Parse(ParserV6.Truck_wearCabin, CultureInfo.InvariantCulture) + float.Parse(ParserV6.Truck_wearChassis, CultureInfo.InvariantCulture) + float.Parse(ParserV6.Truck_wearEngine, CultureInfo.InvariantCulture) + float.Parse(ParserV6.Truck_wearTransmission, CultureInfo.InvariantCulture) + float.Parse(ParserV6.Truck_wearWheels, CultureInfo.InvariantCulture)) / 5;
 
             BrakeTemp.text = float_BrakeTemp.ToString("#0");
             CoolantTemp.text = float_CoolantTemp.ToString("#0");

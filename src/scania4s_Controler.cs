@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -43,46 +44,46 @@ public class Scania4s_Controler : MonoBehaviour
         // gauges after it for this frame.
         try
         {
-            RPMValue = float.Parse(ParserV6.Truck_engineRpm);
+            RPMValue = float.Parse(ParserV6.Truck_engineRpm, CultureInfo.InvariantCulture);
             Rpm_gauge.transform.eulerAngles = new Vector3(0, 0, -RPMValue);
             Scania4s_RPM.showRPM(RPMValue, 0, 3000);
 
 
-            SpeedValue = float.Parse(ParserV6.Truck_speed);
+            SpeedValue = float.Parse(ParserV6.Truck_speed, CultureInfo.InvariantCulture);
             Speed_gauge.transform.eulerAngles = new Vector3(0, 0, -SpeedValue);
             Scania4s_Speed.showSpeed(SpeedValue, 0, 140);
 
 
-            FuelValue = float.Parse(ParserV6.Truck_fuel);
+            FuelValue = float.Parse(ParserV6.Truck_fuel, CultureInfo.InvariantCulture);
             Fuel_gauge.transform.eulerAngles = new Vector3(0, 0, -FuelValue);
             // The fuel scale ends at the reported tank capacity, so a full tank always reaches the
             // end mark.
-            Scania4s_Fuel.showFuel(FuelValue, 0, float.Parse(ParserV6.Truck_fuelCapacity));
+            Scania4s_Fuel.showFuel(FuelValue, 0, float.Parse(ParserV6.Truck_fuelCapacity, CultureInfo.InvariantCulture));
 
 
-            BatterytValue = float.Parse(ParserV6.Truck_batteryVoltage);
+            BatterytValue = float.Parse(ParserV6.Truck_batteryVoltage, CultureInfo.InvariantCulture);
             Battery_gauge.transform.eulerAngles = new Vector3(0, 0, -BatterytValue);
             // Battery voltage is mapped onto a -50 to 50 scale centred on zero.
             Scania4s_Battery.showBattery(BatterytValue, -50, 50);
 
 
-            CoolantValue = float.Parse(ParserV6.Truck_waterTemperature);
+            CoolantValue = float.Parse(ParserV6.Truck_waterTemperature, CultureInfo.InvariantCulture);
             Coolant_gauge.transform.eulerAngles = new Vector3(0, 0, -CoolantValue);
             Scania4s_Coolant.showCoolant(CoolantValue, 0, 120);
 
 
-            OilValue = float.Parse(ParserV6.Truck_oilPressure);
+            OilValue = float.Parse(ParserV6.Truck_oilPressure, CultureInfo.InvariantCulture);
             Oil_gauge.transform.eulerAngles = new Vector3(0, 0, -OilValue);
             Scania4s_OilPress.showOil(OilValue, 0, 100);
 
 
-            Air1Value = float.Parse(ParserV6.Truck_airPressure);
+            Air1Value = float.Parse(ParserV6.Truck_airPressure, CultureInfo.InvariantCulture);
             Air1_gauge.transform.eulerAngles = new Vector3(0, 0, -Air1Value);
             Scania4s_Air1.showAir1(Air1Value, 0, 150);
 
             
             // Both air gauges read the same airPressure value, so the two needles always agree.
-            Air2Value = float.Parse(ParserV6.Truck_airPressure);
+            Air2Value = float.Parse(ParserV6.Truck_airPressure, CultureInfo.InvariantCulture);
             Air2_gauge.transform.eulerAngles = new Vector3(0, 0, -Air2Value);
             Scania4s_Air2.showAir2(Air2Value, 0, 150);
         }

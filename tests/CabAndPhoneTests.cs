@@ -90,18 +90,23 @@ public class CabAndPhoneTests : SceneTest
         Engine.Frame();
         ping.localIP.text = "127.0.0.1";
         ping.starter();
+        RunUntil(() => ping.pingTxt.text != null);
         Assert.Matches(@"^WS_Engine Latency: <color=green>\d</color>ms$", ping.pingTxt.text);
         Assert.True(ping.enabled);
     }
 
     [Fact]
-    public void PingStopsItsComponentWhenTheTargetDoesNotAnswer()
+    public void PingStopsItsLoopWhenTheTargetDoesNotAnswer()
     {
         var ping = scene.Script<PingAsync>();
         Engine.Frame();
         ping.localIP.text = "no-such-host.invalid";
         ping.starter();
-        Assert.False(ping.enabled);
+        RunUntil(() => !ping.enabled);
+        Assert.Null(ping.pingTxt.text);
+
+        ping.localIP.text = "127.0.0.1";
+        Engine.Run(1.5);
         Assert.Null(ping.pingTxt.text);
     }
 
@@ -145,9 +150,10 @@ public class CabAndPhoneTests : SceneTest
     }
 
     [Fact]
-    public void BlinkV2SwapsItsLedOnlyAtOrBelowSevenTenthsOfMax()
+    public void BlinkV2SwapsItsLedEveryTimerSecondsOnlyAtOrBelowSevenTenthsOfMax()
     {
         var blink = scene.Script<blinkV2>();
+        blink.Timer = 0.3f;
         Engine.Frame();
         Assert.Null(blink.LED.sprite);
 
@@ -155,6 +161,13 @@ public class CabAndPhoneTests : SceneTest
         Engine.Frame();
         Assert.Same(blink.textures[1], blink.LED.sprite);
         Engine.Frame();
-        Assert.Same(blink.textures[0], blink.LED.sprite);
+        Assert.Same(blink.textures[1], blink.LED.sprite);
+        blink.Timer = 5f;
+        RunUntil(() => blink.LED.sprite == blink.textures[0]);
+
+        blink.gameObject.SetActive(false);
+        blink.gameObject.SetActive(true);
+        Engine.Frame();
+        Assert.Same(blink.textures[1], blink.LED.sprite);
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class ClusterTests : SceneTest
@@ -84,7 +85,8 @@ public class ClusterTests : SceneTest
         Assert.True(lamps.Retarder.activeSelf && lamps.ParkLights.activeSelf && lamps.LowBeam.activeSelf && lamps.BlinkerL.activeSelf);
         Assert.False(lamps.ParkingBreak.activeSelf || lamps.HighBeamOn.activeSelf);
         var info = scene.Script<Scania2009_infodash>();
-        Assert.Equal(1f, info.AirPress.fillAmount);
+        Assert.Equal(0.987, info.AirPress.fillAmount, 0.001);
+        Assert.Equal(0.675, info.Fuel.fillAmount, 0.001);
         Assert.Equal(0.32f, info.AvgFuel.fillAmount);
 
         server.Set("truck", "lightsReverseOn", true);
@@ -139,7 +141,7 @@ public class ClusterTests : SceneTest
 
         server.Set("truck", "lightsParkingOn", false);
         RunUntil(() => !glow.Dashboard.IsKeywordEnabled("_EMISSION"));
-        Assert.False(glow.Needles.IsKeywordEnabled("_EMISSION") || glow.Needles_s.IsKeywordEnabled("_EMISSION"));
+        Assert.False(glow.Needles.IsKeywordEnabled("_EMISSION") || glow.Needles_s.IsKeywordEnabled("_EMISSION") || glow.Needles_s2.IsKeywordEnabled("_EMISSION"));
     }
 
     [Fact]
@@ -218,6 +220,33 @@ public class ClusterTests : SceneTest
         Assert.Equal(234, Angle(scene.Script<DafXF_RPM>()), 0.05);
         Assert.Equal(258.38, Angle(scene.Script<DafXF_Fuel>()), 0.05);
         Assert.Equal(73.65, Angle(scene.Script<DafXF_Coolant>()), 0.05);
+    }
+
+    [Fact]
+    public void ClustersReadTheFeedsDotDecimalsUnderACommaLocale()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Connect(() => scene.Script<ParserV6>().Trailer_Mass == "18500.0");
+            Assert.Equal(349.87, Angle(scene.Script<DafXF_RPM>()), 0.05);
+            Assert.Equal(10.61, Angle(scene.Script<MANtga_RPM>()), 0.05);
+            Assert.Equal(12.51, Angle(scene.Script<Piterbilt_RPM>()), 0.05);
+            Assert.Equal(11.86, Angle(scene.Script<Scania2009_RPM>()), 0.05);
+            Assert.Equal(12.51, Angle(scene.Script<Scania4s_RPM>()), 0.05);
+            Assert.Equal(18.46, Angle(scene.Script<scania2016_RPM>()), 0.05);
+            Assert.All(new[] { scene.Script<DafXF_Dashboard>().Watertemp, scene.Script<MANtga_Dashboard>().Watertemp, scene.Script<Peterbilt_Dashboard>().Watertemp,
+                scene.Script<Scania2009_Dashboard>().Watertemp, scene.Script<Scania4s_Dashboard>().Watertemp, scene.Script<scania2016_Dashboard>().Watertemp },
+                temperature => Assert.Equal(84.6f, temperature));
+            Assert.Equal("152341 Km", scene.Script<MANtga_infodash>().DigitalOdometer.text);
+            Assert.Equal(0.32f, scene.Script<Scania2009_infodash>().AvgFuel.fillAmount);
+            Assert.Equal("24,1v", scene.Script<scania2016_infodash>().Voltage.text);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Theory]

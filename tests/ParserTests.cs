@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 public class ParserTests : SceneTest
@@ -47,6 +48,26 @@ public class ParserTests : SceneTest
 
         server.Fail = false;
         RunUntil(() => parser.Truck_speed == "61.25");
+    }
+
+    [Theory]
+    [InlineData(typeof(ParserV6))]
+    [InlineData(typeof(ParserV5))]
+    [InlineData(typeof(SyvoRa.Parser))]
+    public void ConnectingAgainReplacesThePollingLoop(Type type)
+    {
+        dynamic parser = type == typeof(ParserV6) ? scene.Script<ParserV6>() : type == typeof(ParserV5) ? scene.Script<ParserV5>() : scene.Script<SyvoRa.Parser>();
+        UnityEngine.Engine.Frame();
+        parser.Server_IP_link.text = "127.0.0.1";
+        parser.Server_PORT_link.text = server.Port;
+        parser.StartConnection();
+        UnityEngine.Engine.Run(1);
+        parser.StartConnection();
+        UnityEngine.Engine.Run(0.5);
+        int before = server.Requests;
+        UnityEngine.Engine.Run(1.5);
+        // One loop asks at most ten times a second, 15 times here; two loops would ask about 28 times.
+        Assert.InRange(server.Requests - before, 1, 20);
     }
 
     [Fact]

@@ -19,6 +19,7 @@ sealed class TelemetryServer : IDisposable
     readonly HttpListener listener = new HttpListener();
     readonly JsonNode reply = JsonNode.Parse(File.ReadAllText("telemetry.json"));
     public volatile bool Fail;
+    public volatile int Requests;
     public readonly string Port;
 
     public TelemetryServer()
@@ -51,6 +52,7 @@ sealed class TelemetryServer : IDisposable
             catch (Exception) { return; }
             string body;
             lock (reply) body = reply.ToJsonString();
+            Requests++;
             context.Response.StatusCode = Fail ? 500 : context.Request.Url.AbsolutePath == "/api/ets2/telemetry" ? 200 : 404;
             context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(body));
             context.Response.Close();

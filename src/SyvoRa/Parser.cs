@@ -24,14 +24,15 @@ namespace SyvoRa
         }
 
         /// <summary>
-        /// Calling this again starts a second polling loop and overwrites the Connection_Delay
-        /// handle, so the first loop can no longer be reached through it.
+        /// Calling this again stops the polling loop that Connection_Delay holds and starts a new
+        /// one.
         /// </summary>
         public void StartConnection() {
             ServerLink = "http://" + Server_IP_link.text + ":" + Server_PORT_link.text + "/api/ets2/telemetry";
 
             // The enumerator is kept because StopCoroutine needs this same instance to end the
             // loop.
+            if (Connection_Delay != null) StopCoroutine(Connection_Delay);
             Connection_Delay = WaitAndConnect(0.1f);
             StartCoroutine(Connection_Delay);
         }
@@ -64,6 +65,7 @@ namespace SyvoRa
             if (www.error == null) {
                 jsonData = www.downloadHandler.text;
             }
+            www.Dispose();
 
             // Parsing sits outside the try blocks, so if it throws, only this request's coroutine
             // ends and no field changes.

@@ -135,9 +135,10 @@ namespace UnityEngine
             foreach (var r in routines.Where(r => r.root == root).ToList()) End(r);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
+        internal static void Disable(MonoBehaviour owner)
         {
             foreach (var r in routines.Where(r => r.owner == owner).ToList()) End(r);
+            if (owner.awoken && owner.enabled) Call(owner, "OnDisable");
         }
 
         static void UseContext()

@@ -58,7 +58,7 @@ namespace UnityEngine.Networking
     {
     }
 
-    public sealed class UnityWebRequest
+    public sealed class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         string url;
@@ -89,6 +89,11 @@ namespace UnityEngine.Networking
                 error = e.Message;
             }
             operation.isDone = true;
+        }
+
+        /// <summary>The engine frees the request's native memory here; this one holds none, as Fetch releases the reply.</summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -48,14 +48,17 @@ namespace UnityEngine
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
 
-        /// <summary>Activating an object wakes the components added while it was inactive.</summary>
+        /// <summary>
+        /// Activating an object wakes the components added while it was inactive; deactivating it ends
+        /// their coroutines and calls their OnDisable.
+        /// </summary>
         public void SetActive(bool value)
         {
             activeSelf = value;
             foreach (var behaviour in components.OfType<MonoBehaviour>().ToList())
             {
                 if (value) Engine.Wake(behaviour);
-                else Engine.StopCoroutines(behaviour);
+                else Engine.Disable(behaviour);
             }
         }
 
