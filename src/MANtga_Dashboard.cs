@@ -237,7 +237,7 @@ public class MANtga_Dashboard : MonoBehaviour
             catch (System.Exception ERROR)
             {
 
-                Debug.LogError("ERROR FOUND: MAN - tga Dashboard " + ERROR.Message.ToString());
+                Debug.LogError("ERROR FOUND: MAN - tga Dashboard " + ERROR.Message);
             }
         }
     }

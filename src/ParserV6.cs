@@ -220,11 +220,11 @@ public class ParserV6 : MonoBehaviour
       // Each group below has its own try, so a failure in one group leaves the other groups'
       // fields updated.
       U_gas_pedal.value = node["truck"]["userThrottle"];
-      U_break_pedal.value = (float)node["truck"]["userBrake"];
-      U_Cluch_pedal.value = (float)node["truck"]["userClutch"];
-      G_gas_pedal.value = (float)node["truck"]["gameThrottle"];
-      G_break_pedal.value = (float)node["truck"]["gameBrake"];
-      G_Cluch_pedal.value = (float)node["truck"]["gameClutch"];
+      U_break_pedal.value = node["truck"]["userBrake"];
+      U_Cluch_pedal.value = node["truck"]["userClutch"];
+      G_gas_pedal.value = node["truck"]["gameThrottle"];
+      G_break_pedal.value = node["truck"]["gameBrake"];
+      G_Cluch_pedal.value = node["truck"]["gameClutch"];
     }
     catch
     {

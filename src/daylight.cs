@@ -25,7 +25,7 @@ public class daylight : MonoBehaviour
 		// Parse failures are swallowed, so the light keeps its last intensity.
 		try {
 			RestISO = ParserV6.Game_time;
-			DateTime d = DateTime.Parse((string) RestISO, null, System.Globalization.DateTimeStyles.RoundtripKind);
+			DateTime d = DateTime.Parse(RestISO, null, System.Globalization.DateTimeStyles.RoundtripKind);
 			var timeOfDay = d - d.Date;
 			double totalMS = timeOfDay.TotalMilliseconds;
 			// Fraction of the day, since a day has 86400000 ms; 12:00 gives 0.5.

@@ -77,13 +77,13 @@ namespace SyvoRa
                 // updated. Within a group, fields before the failing line change and the rest keep
                 // their old values. Slider assignment clamps each value to that slider's own
                 // range.
-                U_gas_pedal.value = (float)N["truck"]["userThrottle"];
-                U_break_pedal.value = (float)N["truck"]["userBrake"];
-                U_Cluch_pedal.value = (float)N["truck"]["userClutch"];
+                U_gas_pedal.value = N["truck"]["userThrottle"];
+                U_break_pedal.value = N["truck"]["userBrake"];
+                U_Cluch_pedal.value = N["truck"]["userClutch"];
 
-                G_gas_pedal.value = (float)N["truck"]["gameThrottle"];
-                G_break_pedal.value = (float)N["truck"]["gameBrake"];
-                G_Cluch_pedal.value = (float)N["truck"]["gameClutch"];
+                G_gas_pedal.value = N["truck"]["gameThrottle"];
+                G_break_pedal.value = N["truck"]["gameBrake"];
+                G_Cluch_pedal.value = N["truck"]["gameClutch"];
             }catch{
                 Debug.LogError("Pedals error");
             }
