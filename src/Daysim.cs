@@ -10,8 +10,8 @@ public class Daysim : MonoBehaviour {
     float MAX = 1.00f; //  MAX light intensity value
     public ParserV6 ParserV6;
     string RestISO;
-    double DT3;
-    double SUM;
+    double DayFraction;
+    double LightLevel;
 
     [Header("DEBUG (Milliseconds)")]
     public double DebugMS;
@@ -30,7 +30,7 @@ public class Daysim : MonoBehaviour {
         var dt = System.DateTime.Parse(RestISO, null, System.Globalization.DateTimeStyles.RoundtripKind);
         var milliseconds = (dt - dt.Date).TotalMilliseconds;
         // Fraction of the day elapsed, 0 at midnight and just under 1 before the next.
-        DT3 = (milliseconds / max24value);
+        DayFraction = (milliseconds / max24value);
         DebugMS = milliseconds;
 
 
@@ -44,20 +44,20 @@ public class Daysim : MonoBehaviour {
         }
         else if (milliseconds >= 21600000 & milliseconds < 54000000)
         {
-            SUM = DT3;
+            LightLevel = DayFraction;
             // Morning brightness doubles the day fraction, so 12:00 gives 0.5 * 2 = 1.0.
-            Daylight.intensity = Convert.ToSingle(SUM) * 2;
+            Daylight.intensity = Convert.ToSingle(LightLevel) * 2;
         }
         else if (milliseconds >= 54000000 & milliseconds < 75600000)
         {
             // Afternoon mirrors the morning: 18:00 gives (1 - 0.75) * 2 = 0.5.
-            SUM = MAX - DT3;
-            Daylight.intensity = Convert.ToSingle(SUM) * 2;
+            LightLevel = MAX - DayFraction;
+            Daylight.intensity = Convert.ToSingle(LightLevel) * 2;
         }
         else if (milliseconds >= 75600000)
         {
-            SUM = MAX - DT3;
-            Daylight.intensity = Convert.ToSingle(SUM);
+            LightLevel = MAX - DayFraction;
+            Daylight.intensity = Convert.ToSingle(LightLevel);
         }
 
 

@@ -17,7 +17,7 @@ public class daylight : MonoBehaviour
 	public float NightTime;
 	
 	[Header("Date Time")]
-	private Double DT3, SUM;
+	private Double DayFraction, LightLevel;
 
 
 	void Update()
@@ -29,23 +29,23 @@ public class daylight : MonoBehaviour
 			var timeOfDay = d - d.Date;
 			double totalMS = timeOfDay.TotalMilliseconds;
 			// Fraction of the day, since a day has 86400000 ms; 12:00 gives 0.5.
-			DT3 = totalMS/max24value;
+			DayFraction = totalMS/max24value;
 			
-			if (DT3 < 0.6f)
+			if (DayFraction < 0.6f)
 			{
-				SUM = DT3;
+				LightLevel = DayFraction;
 			} else 
 			{
 				// Past 0.6 it falls as 1.2 minus the fraction; 18:00 (0.75) gives 0.45.
-				SUM = MAX-DT3;
+				LightLevel = MAX-DayFraction;
 			}
 			
 			try 
 			{
-				DayTime = Convert.ToSingle(SUM);
+				DayTime = Convert.ToSingle(LightLevel);
 
-				// Intensity is twice SUM, capped at 1; 0.3 gives 0.6.
-				if (SUM > 0.5) 
+				// Intensity is twice LightLevel, capped at 1; 0.3 gives 0.6.
+				if (LightLevel > 0.5) 
 				{
 					Daylight.intensity = 1.0f;
 				} else 
