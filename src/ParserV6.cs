@@ -205,11 +205,11 @@ public class ParserV6 : MonoBehaviour
     }
     www.Dispose();
 
-    // Takes one copy of the version flag so both trailer branches use the same value for this
-    // reply.
     var node = SimpleJSON.JSON.Parse(jsonData);
 
     //============= V4 or V3 Server Trailer ===========
+    // Takes one copy of the version flag so both trailer branches use the same value for this
+    // reply.
     bool server_version = IsServer4;
 
 

@@ -64,8 +64,8 @@ namespace SyvoRa
         //Truck Parameters
         public string Truck_id;
         /// <summary>
-        /// Numeric fields must parse as floats in the current culture, or the display scripts skip
-        /// the rest of their frame.
+        /// Numeric fields must parse as floats written with a dot, or the display scripts skip the
+        /// rest of their frame.
         /// </summary>
         public string Truck_speed;
         public string Truck_make;
